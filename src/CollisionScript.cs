@@ -325,7 +325,7 @@ public class CollisionScript : MonoBehaviour
 
 		if (other.transform.name == "intermediate" && levelCondition == 6 && collided == false && game_over == false) //Level 6
 		{
-			print("level 5 collision occured");
+			print("level 6 collision occured");
 
 			// Level 6 takes four entries: int_count 0, 1 and 2 are pickups, and 3 completes.
 			if (int_count == 3)
@@ -355,7 +355,7 @@ public class CollisionScript : MonoBehaviour
 
 			if (int_count == 2)
 			{
-				Debug.Log("level 5 second collision");
+				Debug.Log("level 6 second collision");
 				GameObject.Find("intermediate").transform.localPosition = new Vector3(-400.7f, 266.7f, -384.7f);
 				GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(2.1f, -82.49f, 0f);
 				student3.SetActive(false);
@@ -367,7 +367,7 @@ public class CollisionScript : MonoBehaviour
 
 			if (int_count == 1)
 			{
-				Debug.Log("level 5 second collision");
+				Debug.Log("level 6 second collision");
 				GameObject.Find("intermediate").transform.localPosition = new Vector3(-130f, 283.3f, -321.85f);
 				GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(-6.83f, -33.99f, 0f);
 				student2.SetActive(false);
@@ -379,7 +379,7 @@ public class CollisionScript : MonoBehaviour
 
 			if (int_count == 0)
 			{
-				Debug.Log("level 5 first collision");
+				Debug.Log("level 6 first collision");
 				GameObject.Find("intermediate").transform.localPosition = new Vector3(-26.15f, 316.57f, -177f);
 				GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(-15f, 46.6f, 0f);
 				student.SetActive(false);

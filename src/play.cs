@@ -246,7 +246,7 @@ public class play : MonoBehaviour
     void ColorChange ()
 	{
 		Debug.Log("color change");
-		Debug.Log("hiding canvas");
+		Debug.Log("showing canvas");
 		GameObject.Find ("Gas").GetComponent<Image>().color = new Color(1f,1f,1f,1f);
 		GameObject.Find ("Brake").GetComponent<Image>().color = new Color(1f,1f,1f,1f);
 		GameObject.Find ("Steering Wheel").GetComponent<Image>().color = new Color(1f,1f,1f,1f);
