@@ -37,7 +37,12 @@ namespace UnityEngine
 
 		public static Quaternion Euler(float x, float y, float z)
 		{
-			return new Quaternion { eulerAngles = new Vector3((x % 360f + 360f) % 360f, (y % 360f + 360f) % 360f, (z % 360f + 360f) % 360f) };
+			return new Quaternion { eulerAngles = new Vector3(Wrap(x), Wrap(y), Wrap(z)) };
+		}
+
+		static float Wrap(float angle)
+		{
+			return (angle % 360f + 360f) % 360f;
 		}
 
 		public override string ToString()

@@ -48,6 +48,11 @@ public class PlayScreenTests
 		GameObject.Find("police_bus").SendMessage("OnCollisionEnter", new Collision { gameObject = GameObject.Find(name) });
 	}
 
+	static string TaskScreen(int level)
+	{
+		return level == 1 ? "level_task_screen" : "level_task_screen_" + level;
+	}
+
 	// Hidden objects too.
 	static GameObject Get(string name)
 	{
@@ -93,9 +98,9 @@ public class PlayScreenTests
 		return output.ToString();
 	}
 
-	static void PickUpAll(int level)
+	static void PickUp(int count)
 	{
-		for (int stage = 0; stage < stages[level]; stage++)
+		for (int stage = 0; stage < count; stage++)
 		{
 			Enter("intermediate");
 			Engine.Run(2.1f);
@@ -123,9 +128,8 @@ public class PlayScreenTests
 		Assert.Equal(0f, Controls);
 		Assert.True(Kinematic);
 		Assert.Contains("AdMob interstitial prepared", output);
-		string taskScreen = level == 1 ? "level_task_screen" : "level_task_screen_" + level;
 		Engine.Run(1.6f);
-		AssertAt(taskScreen, 0f, 0f, 0f);
+		AssertAt(TaskScreen(level), 0f, 0f, 0f);
 	}
 
 	[Theory]
@@ -151,7 +155,7 @@ public class PlayScreenTests
 		Assert.True(GameObject.Find("timer").GetComponent<play>().levelStarted);
 		Assert.Equal(count, GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count);
 		string output = Output(() => Engine.Run(1.1f));
-		AssertAt(level == 1 ? "level_task_screen" : "level_task_screen_" + level, 0f, 10f, 0f);
+		AssertAt(TaskScreen(level), 0f, 10f, 0f);
 		Assert.Contains("color change", output);
 		Assert.Equal(count - 1.1f, GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count, 1);
 	}
@@ -205,11 +209,7 @@ public class PlayScreenTests
 	public void LevelEightsFourthPickupFlipsTheSignsAndPlacesTheBus()
 	{
 		Play(8);
-		for (int stage = 0; stage < 3; stage++)
-		{
-			Enter("intermediate");
-			Engine.Run(2.1f);
-		}
+		PickUp(3);
 		Assert.NotNull(GameObject.Find("reverse_signs"));
 
 		Enter("intermediate");
@@ -233,7 +233,7 @@ public class PlayScreenTests
 	public void CompletingALevelUnlocksOnlyFromTheHighestAndShowsItsEndScreen(int level, int unlocked, int unlockedAfter, string endScreen)
 	{
 		Play(level, unlocked);
-		PickUpAll(level);
+		PickUp(stages[level]);
 
 		Enter("intermediate");
 
