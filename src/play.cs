@@ -52,9 +52,7 @@ public class play : MonoBehaviour
 			car.GetComponent<Rigidbody>().isKinematic = true;
             iTween.MoveTo(GameObject.Find("level_task_screen"), iTween.Hash("x", 0f, "y", 0f, "time", 1f, "islocal", true, "delay", 0.5f, "easetype", iTween.EaseType.linear));
             //first car
-			Vector3 car01;
-			car01 = (new Vector3 (36.2f, 262.80f, -412.5f));
-			car.transform.position = car01;
+			car.transform.position = new Vector3 (36.2f, 262.80f, -412.5f);
 			car.transform.rotation = Quaternion.Euler(1.88f, 90f, 0f);
 
 			//relocating controller to corret place
@@ -80,11 +78,9 @@ public class play : MonoBehaviour
 		if (currentLevel == 2)
 		{
             //background city
-			Vector3 car02;
-			car02 = (new Vector3 (0.77f, 324.39f, -155f));
 			// Levels 2, 3, 4, 5 and 8 place the object named police_bus, while levels 1, 6 and 7
 			// place the car field.
-			GameObject.Find ("police_bus").transform.position = car02;
+			GameObject.Find ("police_bus").transform.position = new Vector3 (0.77f, 324.39f, -155f);
 			GameObject.Find ("police_bus").transform.rotation = Quaternion.Euler(11.94f, 239.2f, 0f);
 
 			//relocating controller to corret place
@@ -97,9 +93,7 @@ public class play : MonoBehaviour
 		if (currentLevel == 3)
 		{
             //background city turn
-			Vector3 car03;
-			car03 = (new Vector3 (200.21f, 357.11f, 48.12f));
-			GameObject.Find ("police_bus").transform.position = car03;
+			GameObject.Find ("police_bus").transform.position = new Vector3 (200.21f, 357.11f, 48.12f);
 			GameObject.Find ("police_bus").transform.rotation = Quaternion.Euler(6.29f, 224.2f, 0f);
 
 			//relocating controller to corret place
@@ -122,9 +116,7 @@ public class play : MonoBehaviour
 		if (currentLevel == 4)
 		{
             //background prison
-			Vector3 car04;
-			car04 = (new Vector3 (270.9f, 286.16f, -255.87f));
-			GameObject.Find ("police_bus").transform.position = car04;
+			GameObject.Find ("police_bus").transform.position = new Vector3 (270.9f, 286.16f, -255.87f);
 			GameObject.Find ("police_bus").transform.rotation = Quaternion.Euler(9.00f, 137.9f, 0f);
 
 			//relocating controller to corret place
@@ -136,10 +128,8 @@ public class play : MonoBehaviour
 		if (currentLevel == 5)
 		{
             //background prison turn
-			Vector3 car05;
 			// Same bus pose as levels 3 and 8.
-			car05 = (new Vector3 (200.21f, 357.11f, 48.12f));
-			GameObject.Find ("police_bus").transform.position = car05;
+			GameObject.Find ("police_bus").transform.position = new Vector3 (200.21f, 357.11f, 48.12f);
 			GameObject.Find ("police_bus").transform.rotation = Quaternion.Euler(6.29f, 224.2f, 0f);
 
 			//relocating controller to corret place
@@ -152,9 +142,7 @@ public class play : MonoBehaviour
 		{
             //background school
 			//first car
-			Vector3 car06;
-			car06 = (new Vector3 (441.80f, 263.42f, -379.20f));
-			car.transform.position = car06;
+			car.transform.position = new Vector3 (441.80f, 263.42f, -379.20f);
 			car.transform.rotation = Quaternion.Euler(358.47f, 271f, 0f);
 
 			//relocating controller to corret place
@@ -180,10 +168,8 @@ public class play : MonoBehaviour
 		{
 			//background school turn
 			//first car
-			Vector3 car07;
 			// Nearly level 1's start; only y differs, 262.88 against 262.80.
-			car07 = (new Vector3 (36.20f, 262.88f, -412.50f));
-			car.transform.position = car07;
+			car.transform.position = new Vector3 (36.20f, 262.88f, -412.50f);
 			car.transform.rotation = Quaternion.Euler(1.88f, 90f, 0f);
 
 			//relocating controller to corret place
@@ -195,9 +181,7 @@ public class play : MonoBehaviour
 		if (currentLevel == 8)
 		{
             //background prison turn
-            Vector3 car08;
-			car08 = (new Vector3 (200.21f, 357.11f, 48.12f));
-			GameObject.Find ("police_bus").transform.position = car08;
+			GameObject.Find ("police_bus").transform.position = new Vector3 (200.21f, 357.11f, 48.12f);
 			GameObject.Find ("police_bus").transform.rotation = Quaternion.Euler(6.29f, 224.2f, 0f);
 
 			//relocating controller to corret place
