@@ -285,39 +285,37 @@ public class play : MonoBehaviour
 		// released.
 		car.GetComponent<Rigidbody>().isKinematic = false;
 		levelStarted = true;
-		// Same key as currentLevel above, so it holds the same value.
-		int currentLevel01  = PlayerPrefs.GetInt ("levelConditions");
-		if (currentLevel01 == 1)
+		if (currentLevel == 1)
 		{
 			// Starting count per level: 90, 130, 170 for levels 3 to 5, then 240, 260 and 310. Any
 			// other level leaves count as it was.
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 90f;
 		}
-		if (currentLevel01 == 2)
+		if (currentLevel == 2)
 		{
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 130f;
 		}
-		if (currentLevel01 == 3)
+		if (currentLevel == 3)
 		{
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 170f;
 		}
-		if (currentLevel01 == 4)
+		if (currentLevel == 4)
 		{
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 170f;
 		}
-		if (currentLevel01 == 5)
+		if (currentLevel == 5)
 		{
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 170f;
 		}
-		if (currentLevel01 == 6)
+		if (currentLevel == 6)
 		{
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 240f;
 		}
-		if (currentLevel01 == 7)
+		if (currentLevel == 7)
 		{
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 260f;
 		}
-		if (currentLevel01 == 8)
+		if (currentLevel == 8)
 		{
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 310f;
 		}
