@@ -142,9 +142,8 @@ public class CollisionScript : MonoBehaviour
 				// animation, so the same entry cannot fire again at this spot.
 				GameObject.Find("intermediate").transform.localPosition = new Vector3(563.38f, 284.9f, 240.23f);
 				GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(-2.7f, 2.61f, 0f);
-				Vector3 temp = new Vector3(558f, 261.79f, -248f);
-				GameObject.Find("police_bus").transform.position = temp;
-				GameObject.Find("police_bus").transform.rotation = Quaternion.Euler(0f, 180f, 0f); ;
+				GameObject.Find("police_bus").transform.position = new Vector3(558f, 261.79f, -248f);
+				GameObject.Find("police_bus").transform.rotation = Quaternion.Euler(0f, 180f, 0f);
 
 
 
@@ -197,9 +196,8 @@ public class CollisionScript : MonoBehaviour
 
 			GameObject.Find("intermediate").transform.localPosition = new Vector3(563.38f, 284.9f, 240.23f);
 			GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(-2.7f, 2.61f, 0f);
-			Vector3 temp = new Vector3(558f, 262.14f, -248f);
-			GameObject.Find("police_bus").transform.position = temp;
-			GameObject.Find("police_bus").transform.rotation = Quaternion.Euler(0f, 180f, 0f); ;
+			GameObject.Find("police_bus").transform.position = new Vector3(558f, 262.14f, -248f);
+			GameObject.Find("police_bus").transform.rotation = Quaternion.Euler(0f, 180f, 0f);
 
 			// isAnim3started, unlike isAnimStarted, chooses between the game complete and level
 			// complete screens when it ends.
